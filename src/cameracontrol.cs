@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class cameracontrol : MonoBehaviour {
+    Vector3 screenPos;
+	void Start () {
+		
+	}
+	
+	void Update () {
+
+        // Skips following until a hero exists.
+        if(hero.ssssss==null)
+        {
+            return;
+        }
+        screenPos =Camera.main.WorldToScreenPoint(hero.ssssss.transform.position);
+        // The camera follows x only while the hero is within 7.2 units of centre, and follows y+1
+        // only while that value is within 1.7; beyond either limit that axis stays frozen.
+        if(Mathf.Abs(hero.ssssss.transform.position.x) <= 7.2f)
+        {
+            if(Mathf.Abs(hero.ssssss.transform.position.y + 1) <= 1.7f)
+            {
+                Camera.main.transform.position = new Vector3(hero.ssssss.transform.position.x,hero.ssssss.transform.position.y + 1,-10);
+            }
+        }
+        if(Mathf.Abs(hero.ssssss.transform.position.x) > 7.2f)
+        {
+            if(Mathf.Abs(hero.ssssss.transform.position.y + 1) <= 1.7f)
+            {
+                Camera.main.transform.position = new Vector3(Camera.main.transform.position.x,hero.ssssss.transform.position.y + 1,-10);
+            }
+        }
+        if(Mathf.Abs(hero.ssssss.transform.position.x) <= 7.2f)
+        {
+            if(Mathf.Abs(hero.ssssss.transform.position.y + 1) > 1.7f)
+            {
+                Camera.main.transform.position = new Vector3(hero.ssssss.transform.position.x,Camera.main.transform.position.y,-10);
+            }
+        }
+
+    }
+}

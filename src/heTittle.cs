@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class heTittle: MonoBehaviour {
+   	
+		public int sp1;
+		public int sp2;
+		
+    float timer;
+
+
+    Animator suck;
+	Animator suck2;
+
+    float Ry;
+    float Ry1;
+
+
+    // Use this for initialization
+    void Start () {
+			
+        suck = gameObject.GetComponent<Animator>();
+
+			suck2 = transform.FindChild("enemy").GetComponent<Animator>();
+        suck.SetBool("idle", false);
+        suck.SetBool("walk", true);
+        Ry = transform.position.y;
+        Ry1 = Ry;
+    }
+	
+    // Update is called once per frame
+    void Update() {
+		
+        if (timer <= 2)
+        {
+			if (Ry1 != Ry)
+            {
+                Ry1 = Ry;
+            }
+            timer = timer + Time.deltaTime;
+             transform.position = new Vector3(transform.position.x + sp1 * Time.deltaTime, Ry1, 0);
+            suck.SetFloat("direction", 1);
+			suck2.SetFloat("dir", 1);
+        }
+        else if(timer<=4)
+        {
+			 if (Ry1 == Ry)
+                {
+                float con = Random.Range(-4.4f,2.3f);
+				   Ry1 = con;
+            }
+
+            timer = timer + Time.deltaTime;
+            transform.position = new Vector3(transform.position.x + sp2 * Time.deltaTime, Ry1, 0);
+            suck.SetFloat("direction", 3);
+			suck2.SetFloat("dir", 0);
+        }
+        else
+        {
+            timer = 0;
+			float Ry2 = Random.Range(-4.4f,2.3f);
+			Ry = Ry2;
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Walks toward the last touched point. Start stores this instance in ssssss, which touch, main and
+/// skill use to reach the hero.
+/// </summary>
+public class hero : MonoBehaviour {
+
+	public int fo;
+	private Rigidbody2D fuck;
+	private string state="idle";
+	private Animator suck;
+	private Vector2 dir ;
+	private Vector2 par2;
+    private PointerEventData test;
+	public static hero ssssss;
+	private GameObject gameover;
+	private GameObject touchpanel;
+    private int d_t;
+    private int d_t2;
+	// Use this for initialization
+	void Start () {
+		fuck = gameObject.GetComponent<Rigidbody2D> ();
+		suck = gameObject.GetComponent<Animator> ();
+		ssssss = this;
+		dir = new Vector2 (0f,0f);
+		par2 = new Vector2 (0f,0f);
+		touchpanel = GameObject.Find ("Canvas").transform.FindChild ("Panel").gameObject;
+		gameover = GameObject.Find ("Canvas").transform.FindChild ("GameOver").gameObject;
+		touchpanel.SetActive (true);
+        d_t = PlayerPrefs.GetInt("d_time");
+        d_t2 = PlayerPrefs.GetInt("d_timeS");
+	}
+
+	// Update is called once per frame
+	void Update () {
+		if (state == "move") {
+            
+            // The held pointer event is replayed every frame, so dir is recomputed from the
+            // current position and the walk keeps aiming at the touch.
+            HitMove(test);
+
+            // Velocity is only driven while more than 0.1 units from the target; inside that
+            // radius just the animator switches to idle.
+            if ((par2 - new Vector2(transform.position.x,transform.position.y)).magnitude > 0.1f){
+                if (skill.Astate == "accelated")
+                {
+                    fuck.velocity = dir * fo * 1.5f;
+                }
+                else
+                {
+                    fuck.velocity = dir * fo;
+                }
+                // Direction codes: 1 right, 2 up, 3 left, 0 down. When |x| equals |y|, the
+                // horizontal code wins.
+                if (Mathf.Abs(dir.x) >= Mathf.Abs(dir.y) && dir.x > 0){
+                    suck.SetBool("idle", false);
+                    suck.SetBool("walk", true);
+                    suck.SetFloat("direction", 1);
+                    }
+                if (Mathf.Abs(dir.x) < Mathf.Abs(dir.y) && dir.y > 0){
+                    suck.SetBool("idle", false);
+                    suck.SetBool("walk", true);
+                    suck.SetFloat("direction", 2);
+                }
+                if (Mathf.Abs(dir.x) >= Mathf.Abs(dir.y) && dir.x < 0){
+                    suck.SetBool("idle", false);
+                    suck.SetBool("walk", true);
+                    suck.SetFloat("direction", 3);
+                }
+                if (Mathf.Abs(dir.x) < Mathf.Abs(dir.y) && dir.y < 0){
+                    suck.SetBool("idle", false);
+                    suck.SetBool("walk", true);
+                    suck.SetFloat("direction", 0);
+                }
+            }
+            else
+            {
+                suck.SetBool("idle", true);
+                suck.SetBool("walk", false);
+            }
+		}
+	}
+
+	public void HitMove(PointerEventData eventData){
+		if (state == "die") {return;}
+        test = eventData;
+		Ray ray = Camera.main.ScreenPointToRay (eventData.position);
+		RaycastHit hit;
+		// This is a 3D raycast. A touch counts only if it hits a 3D collider within 100 units;
+		// otherwise dir, state and par2 stay as they were.
+		if (Physics.Raycast (ray, out hit, 100f)) {
+            dir = new Vector2(hit.point.x - transform.position.x, hit.point.y - transform.position.y);
+            dir.Normalize();
+            state = "move";
+            par2 = new Vector2(hit.point.x, hit.point.y);
+		}
+	}
+
+	public void StopMove(){
+		if (state == "die") {return;}
+		state = "idle";
+		suck.SetBool ("idle", true);
+		suck.SetBool ("walk", false);
+		fuck.velocity = new Vector2 (0f, 0f);
+	}
+
+	private void OnTriggerEnter2D(Collider2D coll){
+		if (coll.gameObject.tag == "huairen") {
+			// While the call skill is active, enemy contact is ignored.
+			if (skill.Cstate == "called") {return;}
+			gameover.SetActive (true);
+			touchpanel.SetActive (false);
+			// Guard so repeated triggers after death are counted once.
+			if(state != "die")
+			{	
+				state="die";
+				PlayerPrefs.SetInt("d_time",d_t+1);
+				// d_t was read in Start, so it is the count before this death. The interstitial
+				// shows on every fifth death (d_t 4, 9, 14), unless h_buy is "true".
+				if(PlayerPrefs.GetString("h_buy") != "true" && d_t%5 == 4)
+				{
+					ZaldelorAndTalrolio.ShowInterstitialAD();
+				}
+				GameObject.Find("death").GetComponent<AudioSource>().Play();
+				PlayerPrefs.SetInt("d_timeS",d_t2+1);
+			}
+		}
+	}
+}

@@ -176,7 +176,7 @@ public static class Scenes
         string[][] hints = { new[] { "prefeb/hint", "Text" }, new[] { "prefeb/hint２", "TextMeshPro Text" } };
         foreach (string[] h in hints)
         {
-            GameObject root = UI(h[0].Substring(6), null);
+            GameObject root = UI(h[0].Substring(7), null);
             GameObject text = UI(h[1], root.transform, h[1] == "Text" ? typeof(Text) : typeof(TextMeshProUGUI), typeof(hint));
             text.GetComponent<hint>().second_h = 1;
             text.GetComponent<hint>().speed_h = 1;

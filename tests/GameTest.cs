@@ -38,6 +38,8 @@ public abstract class GameTest : IDisposable
     protected static bool Active(string path) { return Player.Find(path)?.activeInHierarchy == true; }
     protected static GameObject[] Clones(string name) { return Engine.Objects.Where(o => o.name == name + "(Clone)").ToArray(); }
 
+    protected static GameObject Enemy() { return Engine.Objects.FirstOrDefault(o => o.tag == "huairen"); }
+
     /// <summary>The title screen with its menu shown.</summary>
     protected static void Title()
     {
@@ -59,10 +61,11 @@ public abstract class GameTest : IDisposable
         Do(FormattableString.Invariant($"down Canvas/Panel {screen.x} {screen.y}"));
     }
 
-    /// <summary>Keeps a finger on the target until it is gone or the time is up, then lifts it.</summary>
+    /// <summary>Keeps a finger on the target until it is gone, the touch panel is hidden or the
+    /// time is up, then lifts it.</summary>
     protected static void WalkInto(GameObject target, float seconds)
     {
-        for (int i = 0; i < seconds / Player.FrameTime && target != null; i++) Touch(target.transform.position);
-        Do("up Canvas/Panel 0 0");
+        for (int i = 0; i < seconds / Player.FrameTime && target != null && Active("Canvas/Panel"); i++) Touch(target.transform.position);
+        Player.Do("up Canvas/Panel 0 0");
     }
 }

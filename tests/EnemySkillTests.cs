@@ -29,6 +29,78 @@ public class EnemySkillTests : GameTest
         Assert.Equal(2, main.enemyNum);
     }
 
+    /// <summary>Starts runs with one seed after another until the first enemy is of the kind, then
+    /// walks the hero toward it until it is within reach.</summary>
+    static GameObject Approach(string kind, float reach)
+    {
+        GameObject enemy = null;
+        for (int seed = 1; enemy == null; seed++)
+        {
+            UnityEngine.Random.InitState(seed);
+            StartRun();
+            Wait(5.2f);
+            enemy = Clones(kind).FirstOrDefault();
+        }
+        Wait(1);
+        for (int i = 0; i < 500 && Active("Canvas/Panel") && (enemy.transform.position - HeroAt).magnitude > reach; i++) Touch(enemy.transform.position);
+        Player.Do("up Canvas/Panel 0 0");
+        return enemy;
+    }
+
+    static float Toward(GameObject enemy)
+    {
+        Vector2 velocity = enemy.GetComponent<Rigidbody2D>().velocity, toHero = HeroAt - enemy.transform.position;
+        return (velocity.x * toHero.x + velocity.y * toHero.y) / (velocity.magnitude * toHero.magnitude);
+    }
+
+    [Fact]
+    public void EnemyChasesWithinFourUnits()
+    {
+        GameObject enemy = Approach("enemy", 3.5f);
+        Wait(0.04f);
+        Vector2 velocity = enemy.GetComponent<Rigidbody2D>().velocity;
+        Assert.InRange(velocity.magnitude, 0.4f, 2f);
+        Assert.True(Toward(enemy) > 0.9f);
+    }
+
+    [Fact]
+    public void Enemy1LungesAtFullSpeed()
+    {
+        GameObject enemy = Approach("enemy_1", 4.5f);
+        Vector2 before = enemy.GetComponent<Rigidbody2D>().velocity;
+        for (int i = 0; i < 150 && enemy.GetComponent<Rigidbody2D>().velocity.Equals(before); i++) Wait(0.02f);
+        Assert.Equal(4f, enemy.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
+        Assert.True(Toward(enemy) > 0.8f);
+    }
+
+    [Fact]
+    public void Enemy2FadesOutAndReappearsNextToTheHero()
+    {
+        GameObject enemy = Approach("enemy_2", 4.5f);
+        SpriteRenderer sprite = enemy.GetComponent<SpriteRenderer>();
+        for (int i = 0; i < 300 && sprite.color.a >= 1; i++) Wait(0.02f);
+        Assert.False(enemy.GetComponent<BoxCollider2D>().enabled);
+        for (int i = 0; i < 300 && sprite.color.a > 0; i++) Wait(0.02f);
+        Wait(0.12f);
+        Assert.Equal(1f, (enemy.transform.position - HeroAt).magnitude, 1);
+        for (int i = 0; i < 300 && !enemy.GetComponent<BoxCollider2D>().enabled; i++) Wait(0.02f);
+        Assert.True(sprite.color.a >= 1);
+    }
+
+    [Fact]
+    public void CalledEnemyFleesUntilAnEdgeStopsIt()
+    {
+        PlayerPrefs.SetString("skill3", "16");
+        GameObject enemy = Approach("enemy", 3);
+        Do("click Canvas/skill/ButtonCall");
+        Wait(0.04f);
+        Assert.True(Toward(enemy) < -0.9f);
+        Wait(12);
+        Vector3 at = enemy.transform.position;
+        Assert.Equal(new Vector2(0, 0), enemy.GetComponent<Rigidbody2D>().velocity);
+        Assert.True(System.Math.Abs(at.x) > 8.9f || at.y > 2.5f || at.y < -4.5f);
+    }
+
     [Fact]
     public void EnemyCapRisesAfterTwoMinutes()
     {

@@ -26,7 +26,11 @@ public static class Player
     {
         Boot();
         string line;
-        while ((line = Console.ReadLine()) != null) Console.Write(Do(line));
+        while ((line = Console.ReadLine()) != null)
+        {
+            try { Console.Write(Do(line)); }
+            catch (Exception e) { Debug.LogError(e); }
+        }
         PlayerPrefs.Save();
     }
 
@@ -79,9 +83,10 @@ public static class Player
     }
 
     /// <summary>The text shown at a path: a Text's or a TextMeshProUGUI's.</summary>
-    public static string TextAt(string path)
+    public static string TextAt(string path) { return TextOf(Find(path)); }
+
+    static string TextOf(GameObject go)
     {
-        GameObject go = Find(path);
         return go?.GetComponent<Text>()?.text ?? go?.GetComponent<TextMeshProUGUI>()?.text;
     }
 
@@ -92,7 +97,7 @@ public static class Player
         {
             string path = go.name;
             for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.gameObject.name + "/" + path;
-            string text = go.GetComponent<Text>()?.text ?? go.GetComponent<TextMeshProUGUI>()?.text;
+            string text = TextOf(go);
             output.Append(path + " " + go.transform.position + (text == null ? "" : " \"" + text + "\"") + "\n");
         }
         return output.ToString();

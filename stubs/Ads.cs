@@ -47,6 +47,8 @@ namespace GoogleMobileAds.Api
     {
         readonly string adUnitId;
         readonly Enum position;
+        // The game's own AdPosition enum (src/GoogleMobileAds) is not visible from this assembly,
+        // so the position is taken as any enum.
         public BannerView(string adUnitId, AdSize adSize, Enum position) { this.adUnitId = adUnitId; this.position = position; }
         public void LoadAd(AdRequest request) { Debug.Log("Banner requested: " + adUnitId + " at " + position); }
     }

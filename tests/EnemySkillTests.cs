@@ -121,7 +121,7 @@ public class EnemySkillTests : GameTest
         Do("click Canvas/skill/ButtonAccelated");
         Assert.Equal("accelated", skill.Astate);
         Assert.False(button.interactable);
-        Assert.True(shade.gameObject.activeSelf);
+        Assert.True(Active("Canvas/skill/ButtonAccelated/shadow"));
         Assert.Single(Clones("skill1"));
         Touch(HeroAt + new Vector3(5, 0, 0));
         Assert.Equal(4.5f, hero.ssssss.GetComponent<Rigidbody2D>().velocity.magnitude, 3);

@@ -208,7 +208,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        /// <summary>Takes effect at the end of the frame.</summary>
+        /// <summary>Takes effect at the start of the next frame, before its Start calls.</summary>
         public static void LoadScene(string sceneName) { Engine.sceneToLoad = sceneName; }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)

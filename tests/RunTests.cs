@@ -148,7 +148,6 @@ public class RunTests : GameTest
         Wait(0.1f);
         Assert.Equal("accelated", skill.Astate);
         Do("click Canvas/GameOver/restart");
-        Wait(0.1f);
         Assert.Equal("null", skill.Astate);
         Assert.Equal(0, main.coinNum);
         Assert.Equal(0, main.enemyNum);

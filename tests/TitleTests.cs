@@ -8,16 +8,17 @@ public class TitleTests : GameTest
     public void TitleSlidesInThenShowsTheMenuAndRequestsAds()
     {
         Player.Boot();
+        foreach (string button in new[] { "Start", "Shop", "Language", "aboutUS", "treasure" }) Assert.False(Active("Canvas/" + button));
+        Assert.Equal("Coin", Text("Canvas/title/TextMeshPro Text1"));
+        Assert.Equal("Dash", Text("Canvas/title/TextMeshPro Text3"));
+        Assert.Equal("nothing to click at Canvas/Start\n", Player.Do("click Canvas/Start"));
         Wait(0.5f);
-        Assert.False(Active("Canvas/Start"));
         Assert.True(Player.Find("Canvas/title").GetComponent<RectTransform>().anchoredPosition.y >= 270);
         Wait(1);
         Assert.True(Player.Find("Canvas/title").GetComponent<RectTransform>().anchoredPosition.y < 270);
         foreach (string button in new[] { "Start", "Shop", "Language", "aboutUS" }) Assert.True(Active("Canvas/" + button));
         Assert.False(Active("Canvas/treasure"));
         Assert.Equal("Start", Text("Canvas/Start/Text"));
-        Assert.Equal("Coin", Text("Canvas/title/TextMeshPro Text1"));
-        Assert.Equal("Dash", Text("Canvas/title/TextMeshPro Text3"));
         Assert.Contains("Banner requested", Log);
         Assert.Contains("Interstitial requested", Log);
     }

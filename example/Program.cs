@@ -15,9 +15,10 @@ public static class Player
 {
     public const float FrameTime = 0.02f;
 
+    static Player() { Scenes.Register(); }
+
     public static void Boot()
     {
-        Scenes.Register();
         SceneManager.LoadScene("beginning");
         Engine.Frame(FrameTime);
     }

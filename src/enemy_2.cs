@@ -81,6 +81,8 @@ public class enemy_2 : MonoBehaviour
     }
     void fadeaway()
     {
+        isblink = true;
+        fuck.velocity = new Vector2(0,0);
         InvokeRepeating("minus",0,0.1f);
         // The collider stays off through the fade so the hidden enemy cannot touch or be touched.
         col.enabled = false;
@@ -120,8 +122,9 @@ public class enemy_2 : MonoBehaviour
         if(alpha >= 1)
         {
             CancelInvoke("add");
-            // The collider comes back only when fully visible.
+            // The collider and the movement come back only when fully visible.
             col.enabled = true;
+            isblink = false;
         }
         alpha+=0.1f;
         self.color = new Color(self.color.r,self.color.g,self.color.b,alpha);

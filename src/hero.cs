@@ -42,7 +42,7 @@ public class hero : MonoBehaviour {
             HitMove(test);
 
             // Velocity is only driven while more than 0.1 units from the target; inside that
-            // radius just the animator switches to idle.
+            // radius the hero stops and the animator switches to idle.
             if ((par2 - new Vector2(transform.position.x,transform.position.y)).magnitude > 0.1f){
                 if (skill.Astate == "accelated")
                 {
@@ -77,6 +77,7 @@ public class hero : MonoBehaviour {
             }
             else
             {
+                fuck.velocity = new Vector2(0f, 0f);
                 suck.SetBool("idle", true);
                 suck.SetBool("walk", false);
             }
@@ -116,6 +117,7 @@ public class hero : MonoBehaviour {
 			if(state != "die")
 			{	
 				state="die";
+				fuck.velocity = new Vector2 (0f, 0f);
 				PlayerPrefs.SetInt("d_time",d_t+1);
 				// d_t was read in Start, so it is the count before this death. The interstitial
 				// shows on every fifth death (d_t 4, 9, 14), unless h_buy is "true".

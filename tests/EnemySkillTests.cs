@@ -88,6 +88,22 @@ public class EnemySkillTests : GameTest
     }
 
     [Fact]
+    public void CalledEnemy2StandsWhileHiddenAndReappearsFartherAway()
+    {
+        PlayerPrefs.SetString("skill3", "16");
+        GameObject enemy = Approach("enemy_2", 4.5f);
+        SpriteRenderer sprite = enemy.GetComponent<SpriteRenderer>();
+        for (int i = 0; i < 300 && sprite.color.a >= 1; i++) Wait(0.02f);
+        Do("click Canvas/skill/ButtonCall");
+        Vector3 hidden = enemy.transform.position;
+        for (int i = 0; i < 300 && sprite.color.a > 0; i++) Wait(0.02f);
+        Assert.Equal(hidden, enemy.transform.position);
+        float near = (hidden - HeroAt).magnitude;
+        Wait(0.12f);
+        Assert.Equal(near + 2, (enemy.transform.position - HeroAt).magnitude, 3);
+    }
+
+    [Fact]
     public void CalledEnemyFleesUntilAnEdgeStopsIt()
     {
         PlayerPrefs.SetString("skill3", "16");

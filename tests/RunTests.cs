@@ -63,6 +63,18 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void HeldTouchStopsTheHeroAtTheTarget()
+    {
+        StartRun();
+        Do("down Canvas/Panel 700 400");
+        Wait(4);
+        Vector3 stopped = Hero().transform.position;
+        Wait(0.1f);
+        Assert.Equal(stopped, Hero().transform.position);
+        Assert.True(Hero().GetComponent<Animator>().GetBool("idle"));
+    }
+
+    [Fact]
     public void CameraFollowsTheHeroWithinItsLimits()
     {
         StartRun();

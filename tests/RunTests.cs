@@ -40,6 +40,14 @@ public class RunTests : GameTest
         Assert.Empty(Clones("hero1"));
     }
 
+    static void HeroStandsIdle()
+    {
+        Vector3 stopped = Hero().transform.position;
+        Wait(0.2f);
+        Assert.Equal(stopped, Hero().transform.position);
+        Assert.True(Hero().GetComponent<Animator>().GetBool("idle"));
+    }
+
     [Theory]
     [InlineData(3, 0, 1)]
     [InlineData(0, 2, 2)]
@@ -56,10 +64,7 @@ public class RunTests : GameTest
         Assert.Equal(direction, Hero().GetComponent<Animator>().GetFloat("direction"));
         Assert.True(Hero().GetComponent<Animator>().GetBool("walk"));
         Do("up Canvas/Panel 0 0");
-        Vector3 stopped = Hero().transform.position;
-        Wait(0.2f);
-        Assert.Equal(stopped, Hero().transform.position);
-        Assert.True(Hero().GetComponent<Animator>().GetBool("idle"));
+        HeroStandsIdle();
     }
 
     [Fact]
@@ -68,10 +73,7 @@ public class RunTests : GameTest
         StartRun();
         Do("down Canvas/Panel 700 400");
         Wait(4);
-        Vector3 stopped = Hero().transform.position;
-        Wait(0.1f);
-        Assert.Equal(stopped, Hero().transform.position);
-        Assert.True(Hero().GetComponent<Animator>().GetBool("idle"));
+        HeroStandsIdle();
     }
 
     [Fact]

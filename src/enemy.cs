@@ -23,7 +23,7 @@ public class enemy : MonoBehaviour
             timer += Time.deltaTime;
             return;
         }
-        dir = hero.ssssss.transform.position-transform.position;
+        dir = hero.self.transform.position-transform.position;
         // Reacts only within 4 units; the 0.1 lower bound keeps a near-zero vector from being
         // normalized.
         if(dir.magnitude < 4 && dir.magnitude >0.1)

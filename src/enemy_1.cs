@@ -30,7 +30,7 @@ public class enemy_1 : MonoBehaviour
             // movement happens in bursts.
             if(f_Time >1.5 && !isCol)
             {
-                if((hero.ssssss.transform.position-transform.position).magnitude<5)
+                if((hero.self.transform.position-transform.position).magnitude<5)
                 {
                 // dir is the value aimed in the last reset, so each burst goes in a fixed
                 // direction.
@@ -51,9 +51,9 @@ public class enemy_1 : MonoBehaviour
         {
             // A new direction is taken only when f_Time has run out and the hero is within 5
             // units.
-            if((hero.ssssss.transform.position-transform.position).magnitude<5)
+            if((hero.self.transform.position-transform.position).magnitude<5)
             {
-                dir = hero.ssssss.transform.position-transform.position;
+                dir = hero.self.transform.position-transform.position;
                 if(skill.Cstate == "called")
                 {
                     if(!isCol)

@@ -31,7 +31,7 @@ public class enemy_2 : MonoBehaviour
             return;
         }
         // dir is refreshed before the blink check so minus() has a current value while fading.
-        dir = hero.ssssss.transform.position-transform.position;
+        dir = hero.self.transform.position-transform.position;
         if(isblink)
         {
             return;
@@ -109,7 +109,7 @@ public class enemy_2 : MonoBehaviour
             }
             else
             {
-                transform.position = new Vector3(hero.ssssss.transform.position.x+dir.normalized.x,hero.ssssss.transform.position.y+dir.normalized.y);
+                transform.position = new Vector3(hero.self.transform.position.x+dir.normalized.x,hero.self.transform.position.y+dir.normalized.y);
             }
             
         }

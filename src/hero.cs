@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Walks toward the last touched point. Start stores this instance in ssssss, which touch, main and
+/// Walks toward the last touched point. Start stores this instance in self, which touch, main and
 /// skill use to reach the hero.
 /// </summary>
 public class hero : MonoBehaviour {
@@ -14,7 +14,7 @@ public class hero : MonoBehaviour {
 	private Vector2 dir ;
 	private Vector2 par2;
     private PointerEventData test;
-	public static hero ssssss;
+	public static hero self;
 	private GameObject gameover;
 	private GameObject touchpanel;
     private int d_t;
@@ -23,7 +23,7 @@ public class hero : MonoBehaviour {
 	void Start () {
 		fuck = gameObject.GetComponent<Rigidbody2D> ();
 		suck = gameObject.GetComponent<Animator> ();
-		ssssss = this;
+		self = this;
 		dir = new Vector2 (0f,0f);
 		par2 = new Vector2 (0f,0f);
 		touchpanel = GameObject.Find ("Canvas").transform.FindChild ("Panel").gameObject;

@@ -52,8 +52,8 @@ public class main : MonoBehaviour
 			score += 2;
 			s += 2;
 			GameObject prefeb = (GameObject)Resources.Load<GameObject> ("prefeb/skill2");
-			GameObject bonus = (GameObject)Instantiate (prefeb, hero.ssssss.transform.position+new Vector3(0f,0.23f,0f),hero.ssssss.transform.rotation);
-			bonus.transform.parent = hero.ssssss.transform;
+			GameObject bonus = (GameObject)Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.23f,0f),hero.self.transform.rotation);
+			bonus.transform.parent = hero.self.transform;
 			GameObject pref1 = (GameObject)Resources.Load<GameObject> ("prefeb/hint２");
 			GameObject h1 = (GameObject)Instantiate (pref1);
 			h1.transform.FindChild("TextMeshPro Text").GetComponent<TextMeshProUGUI> ().text = "+ 2";

@@ -102,8 +102,8 @@ public class skill : MonoBehaviour {
         Invoke("Atimer",lastT);
         Invoke ("Acd",cooldT);
 		GameObject prefeb = (GameObject)Resources.Load<GameObject> ("prefeb/skill1");
-		GameObject skillimage = (GameObject)Instantiate (prefeb, hero.ssssss.transform.position+new Vector3(0f,0.43f,0f),hero.ssssss.transform.rotation);
-		skillimage.transform.parent = hero.ssssss.transform;
+		GameObject skillimage = (GameObject)Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.43f,0f),hero.self.transform.rotation);
+		skillimage.transform.parent = hero.self.transform;
 		transform.FindChild ("ButtonAccelated").FindChild ("shadow").gameObject.SetActive (true);
 		Ashade.fillAmount = 1;
 		// Each 0.025 s tick removes 0.025/lastT, so the shade empties in lastT seconds. lastT must
@@ -210,8 +210,8 @@ public class skill : MonoBehaviour {
 		InvokeRepeating ("CDdownC",0f,0.025f);
 		GameObject prefeb = (GameObject)Resources.Load<GameObject> ("prefeb/skill3");
 		// The skill image is parented to the hero so it follows, 0.94 units above.
-		GameObject skillimage = (GameObject)Instantiate (prefeb, hero.ssssss.transform.position+new Vector3(0f,0.94f,0f),hero.ssssss.transform.rotation);
-		skillimage.transform.parent = hero.ssssss.transform;
+		GameObject skillimage = (GameObject)Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.94f,0f),hero.self.transform.rotation);
+		skillimage.transform.parent = hero.self.transform;
 	}
 
 	private void Ctimer(){

@@ -21,16 +21,16 @@ public class touch : MonoBehaviour
 	
 
 	public void OnPointerDown (PointerEventData eventData)
-	{   if (hero.ssssss == null) {return;}
-		hero.ssssss.HitMove (eventData);
+	{   if (hero.self == null) {return;}
+		hero.self.HitMove (eventData);
 	}
 
    public void OnMove(AxisEventData eventData){
 		
 	}
     public void OnPointerUp(PointerEventData eventData)
-    {	if (hero.ssssss == null) {return;}
-        hero.ssssss.StopMove();
+    {	if (hero.self == null) {return;}
+        hero.self.StopMove();
     }
 
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 public class EnemySkillTests : GameTest
 {
-    static Vector3 HeroAt { get { return hero.ssssss.transform.position; } }
+    static Vector3 HeroAt { get { return hero.self.transform.position; } }
 
     [Fact]
     public void EnemiesComeEveryFiveSecondsWithASpawnEffectAndCloseIn()
@@ -140,7 +140,7 @@ public class EnemySkillTests : GameTest
         Assert.True(Active("Canvas/skill/ButtonAccelated/shadow"));
         Assert.Single(Clones("skill1"));
         Touch(HeroAt + new Vector3(5, 0, 0));
-        Assert.Equal(4.5f, hero.ssssss.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
+        Assert.Equal(4.5f, hero.self.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
         Do("up Canvas/Panel 0 0");
         Wait(1.48f);
         Assert.InRange(shade.fillAmount, 0.45f, 0.55f);
@@ -149,7 +149,7 @@ public class EnemySkillTests : GameTest
         Assert.True(shade.fillAmount <= 0);
         Assert.Equal("0:11", Text("Canvas/skill/ButtonAccelated/Text"));
         Touch(HeroAt + new Vector3(5, 0, 0));
-        Assert.Equal(3f, hero.ssssss.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
+        Assert.Equal(3f, hero.self.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
         Do("up Canvas/Panel 0 0");
         Wait(10);
         Assert.Equal("0:1", Text("Canvas/skill/ButtonAccelated/Text"));

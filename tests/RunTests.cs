@@ -4,7 +4,7 @@ using Xunit;
 
 public class RunTests : GameTest
 {
-    static hero Hero() { return hero.ssssss; }
+    static hero Hero() { return hero.self; }
 
     static void Die()
     {

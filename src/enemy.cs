@@ -3,16 +3,16 @@ using UnityEngine;
 public class enemy : MonoBehaviour
 {
     public int speed;
-    Rigidbody2D fuck;
-    Animator suck;
+    Rigidbody2D body;
+    Animator animator;
     Vector2 dir;
     bool isCol;
     float timer;
 
     void Start()
     {
-        fuck = gameObject.GetComponent<Rigidbody2D>();
-        suck = gameObject.GetComponent<Animator>();
+        body = gameObject.GetComponent<Rigidbody2D>();
+        animator = gameObject.GetComponent<Animator>();
     }
 
     void Update()
@@ -40,23 +40,23 @@ public class enemy : MonoBehaviour
                 {
                     dir = new Vector2(0,0);
                 }
-                fuck.velocity = dir.normalized*speed;
+                body.velocity = dir.normalized*speed;
             }
             else
             {
                 // When chasing, speed is scaled randomly between 20% and 100% on each frame.
-                fuck.velocity = dir.normalized*speed*Random.Range(0.2f,1f);
+                body.velocity = dir.normalized*speed*Random.Range(0.2f,1f);
                 isCol = false;
             }
             if(dir.x > 0)
             {
                 // The Animator "dir" value is 1 when facing right and 0 when facing left; a zero x
                 // keeps the last value.
-                suck.SetFloat("dir",1f);
+                animator.SetFloat("dir",1f);
             }
             if(dir.x <0)
             {
-                suck.SetFloat("dir",0f);
+                animator.SetFloat("dir",0f);
             }
         }
     }
@@ -65,7 +65,7 @@ public class enemy : MonoBehaviour
     {
         if(coll.tag == "edge")
         {
-            fuck.velocity = new Vector2(0,0);
+            body.velocity = new Vector2(0,0);
             isCol = true;
         }
         if(coll.tag == "haoren")

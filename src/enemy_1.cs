@@ -4,8 +4,8 @@ using UnityEngine;
 public class enemy_1 : MonoBehaviour
 {
     public int speed;
-    Rigidbody2D fuck;
-    Animator suck;
+    Rigidbody2D body;
+    Animator animator;
     Vector2 dir;
     bool isCol;
     float timer;
@@ -13,8 +13,8 @@ public class enemy_1 : MonoBehaviour
 
     void Start()
     {
-        fuck = gameObject.GetComponent<Rigidbody2D>();
-        suck = gameObject.GetComponent<Animator>();
+        body = gameObject.GetComponent<Rigidbody2D>();
+        animator = gameObject.GetComponent<Animator>();
     }
 
     void Update()
@@ -34,14 +34,14 @@ public class enemy_1 : MonoBehaviour
                 {
                 // dir is the value aimed in the last reset, so each burst goes in a fixed
                 // direction.
-                fuck.velocity = dir.normalized*speed;
+                body.velocity = dir.normalized*speed;
                     if(dir.x > 0)
                     {
-                        suck.SetFloat("dir",1f);
+                        animator.SetFloat("dir",1f);
                     }
                     if(dir.x <0)
                     {
-                        suck.SetFloat("dir",0f);
+                        animator.SetFloat("dir",0f);
                     }
                 }
             }
@@ -80,7 +80,7 @@ public class enemy_1 : MonoBehaviour
     {
         if(coll.tag == "edge")
         {
-            fuck.velocity = new Vector2(0,0);
+            body.velocity = new Vector2(0,0);
             isCol = true;
         }
         else if(coll.tag == "haoren")

@@ -4,8 +4,8 @@ using UnityEngine;
 public class enemy_2 : MonoBehaviour
 {
     public int speed;
-    Rigidbody2D fuck;
-    Animator suck;
+    Rigidbody2D body;
+    Animator animator;
     Vector2 dir;
     SpriteRenderer self;
     bool isblink;
@@ -17,8 +17,8 @@ public class enemy_2 : MonoBehaviour
 
     void Start()
     {
-        fuck = gameObject.GetComponent<Rigidbody2D>();
-        suck = gameObject.GetComponent<Animator>();
+        body = gameObject.GetComponent<Rigidbody2D>();
+        animator = gameObject.GetComponent<Animator>();
         self = gameObject.GetComponent<SpriteRenderer>();
         col = gameObject.GetComponent<BoxCollider2D>();
     }
@@ -56,14 +56,14 @@ public class enemy_2 : MonoBehaviour
                 {
                     isCol = false;
                 }
-                fuck.velocity = dir.normalized*speed;
+                body.velocity = dir.normalized*speed;
                 if(dir.x > 0)
                 {
-                    suck.SetFloat("dir",1f);
+                    animator.SetFloat("dir",1f);
                 }
                 if(dir.x <0)
                 {
-                    suck.SetFloat("dir",0f);
+                    animator.SetFloat("dir",0f);
                 }
             }
             f_Time -= Time.deltaTime;
@@ -82,7 +82,7 @@ public class enemy_2 : MonoBehaviour
     void fadeaway()
     {
         isblink = true;
-        fuck.velocity = new Vector2(0,0);
+        body.velocity = new Vector2(0,0);
         InvokeRepeating("minus",0,0.1f);
         // The collider stays off through the fade so the hidden enemy cannot touch or be touched.
         col.enabled = false;
@@ -134,7 +134,7 @@ public class enemy_2 : MonoBehaviour
     {
         if(coll.tag == "edge")
         {
-            fuck.velocity = new Vector2(0,0);
+            body.velocity = new Vector2(0,0);
             isCol = true;
         }
         if(coll.tag == "haoren")

@@ -8,8 +8,8 @@ public class heTittle: MonoBehaviour {
     float timer;
 
 
-    Animator suck;
-	Animator suck2;
+    Animator animator;
+	Animator enemyAnimator;
 
     float Ry;
     float Ry1;
@@ -18,11 +18,11 @@ public class heTittle: MonoBehaviour {
     // Use this for initialization
     void Start () {
 			
-        suck = gameObject.GetComponent<Animator>();
+        animator = gameObject.GetComponent<Animator>();
 
-			suck2 = transform.FindChild("enemy").GetComponent<Animator>();
-        suck.SetBool("idle", false);
-        suck.SetBool("walk", true);
+			enemyAnimator = transform.FindChild("enemy").GetComponent<Animator>();
+        animator.SetBool("idle", false);
+        animator.SetBool("walk", true);
         Ry = transform.position.y;
         Ry1 = Ry;
     }
@@ -38,8 +38,8 @@ public class heTittle: MonoBehaviour {
             }
             timer = timer + Time.deltaTime;
              transform.position = new Vector3(transform.position.x + sp1 * Time.deltaTime, Ry1, 0);
-            suck.SetFloat("direction", 1);
-			suck2.SetFloat("dir", 1);
+            animator.SetFloat("direction", 1);
+			enemyAnimator.SetFloat("dir", 1);
         }
         else if(timer<=4)
         {
@@ -51,8 +51,8 @@ public class heTittle: MonoBehaviour {
 
             timer = timer + Time.deltaTime;
             transform.position = new Vector3(transform.position.x + sp2 * Time.deltaTime, Ry1, 0);
-            suck.SetFloat("direction", 3);
-			suck2.SetFloat("dir", 0);
+            animator.SetFloat("direction", 3);
+			enemyAnimator.SetFloat("dir", 0);
         }
         else
         {

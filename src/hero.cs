@@ -8,9 +8,9 @@ using UnityEngine.EventSystems;
 public class hero : MonoBehaviour {
 
 	public int fo;
-	private Rigidbody2D fuck;
+	private Rigidbody2D body;
 	private string state="idle";
-	private Animator suck;
+	private Animator animator;
 	private Vector2 dir ;
 	private Vector2 par2;
     private PointerEventData test;
@@ -21,8 +21,8 @@ public class hero : MonoBehaviour {
     private int d_t2;
 	// Use this for initialization
 	void Start () {
-		fuck = gameObject.GetComponent<Rigidbody2D> ();
-		suck = gameObject.GetComponent<Animator> ();
+		body = gameObject.GetComponent<Rigidbody2D> ();
+		animator = gameObject.GetComponent<Animator> ();
 		self = this;
 		dir = new Vector2 (0f,0f);
 		par2 = new Vector2 (0f,0f);
@@ -46,40 +46,40 @@ public class hero : MonoBehaviour {
             if ((par2 - new Vector2(transform.position.x,transform.position.y)).magnitude > 0.1f){
                 if (skill.Astate == "accelated")
                 {
-                    fuck.velocity = dir * fo * 1.5f;
+                    body.velocity = dir * fo * 1.5f;
                 }
                 else
                 {
-                    fuck.velocity = dir * fo;
+                    body.velocity = dir * fo;
                 }
                 // Direction codes: 1 right, 2 up, 3 left, 0 down. When |x| equals |y|, the
                 // horizontal code wins.
                 if (Mathf.Abs(dir.x) >= Mathf.Abs(dir.y) && dir.x > 0){
-                    suck.SetBool("idle", false);
-                    suck.SetBool("walk", true);
-                    suck.SetFloat("direction", 1);
+                    animator.SetBool("idle", false);
+                    animator.SetBool("walk", true);
+                    animator.SetFloat("direction", 1);
                     }
                 if (Mathf.Abs(dir.x) < Mathf.Abs(dir.y) && dir.y > 0){
-                    suck.SetBool("idle", false);
-                    suck.SetBool("walk", true);
-                    suck.SetFloat("direction", 2);
+                    animator.SetBool("idle", false);
+                    animator.SetBool("walk", true);
+                    animator.SetFloat("direction", 2);
                 }
                 if (Mathf.Abs(dir.x) >= Mathf.Abs(dir.y) && dir.x < 0){
-                    suck.SetBool("idle", false);
-                    suck.SetBool("walk", true);
-                    suck.SetFloat("direction", 3);
+                    animator.SetBool("idle", false);
+                    animator.SetBool("walk", true);
+                    animator.SetFloat("direction", 3);
                 }
                 if (Mathf.Abs(dir.x) < Mathf.Abs(dir.y) && dir.y < 0){
-                    suck.SetBool("idle", false);
-                    suck.SetBool("walk", true);
-                    suck.SetFloat("direction", 0);
+                    animator.SetBool("idle", false);
+                    animator.SetBool("walk", true);
+                    animator.SetFloat("direction", 0);
                 }
             }
             else
             {
-                fuck.velocity = new Vector2(0f, 0f);
-                suck.SetBool("idle", true);
-                suck.SetBool("walk", false);
+                body.velocity = new Vector2(0f, 0f);
+                animator.SetBool("idle", true);
+                animator.SetBool("walk", false);
             }
 		}
 	}
@@ -102,9 +102,9 @@ public class hero : MonoBehaviour {
 	public void StopMove(){
 		if (state == "die") {return;}
 		state = "idle";
-		suck.SetBool ("idle", true);
-		suck.SetBool ("walk", false);
-		fuck.velocity = new Vector2 (0f, 0f);
+		animator.SetBool ("idle", true);
+		animator.SetBool ("walk", false);
+		body.velocity = new Vector2 (0f, 0f);
 	}
 
 	private void OnTriggerEnter2D(Collider2D coll){
@@ -117,7 +117,7 @@ public class hero : MonoBehaviour {
 			if(state != "die")
 			{	
 				state="die";
-				fuck.velocity = new Vector2 (0f, 0f);
+				body.velocity = new Vector2 (0f, 0f);
 				PlayerPrefs.SetInt("d_time",d_t+1);
 				// d_t was read in Start, so it is the count before this death. The interstitial
 				// shows on every fifth death (d_t 4, 9, 14), unless h_buy is "true".

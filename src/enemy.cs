@@ -77,8 +77,8 @@ public class enemy : MonoBehaviour
             Destroy(gameObject);
             main.self.UpDateScore();
             main.enemyNum-=1;
-            GameObject ghy=Resources.Load<GameObject>("prefeb/die");
-            Instantiate(ghy,transform.position+new Vector3(0,0.15f,0),Quaternion.identity);
+            GameObject die=Resources.Load<GameObject>("prefeb/die");
+            Instantiate(die,transform.position+new Vector3(0,0.15f,0),Quaternion.identity);
             }
         }
     }

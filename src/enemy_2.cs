@@ -7,7 +7,7 @@ public class enemy_2 : MonoBehaviour
     Rigidbody2D body;
     Animator animator;
     Vector2 dir;
-    SpriteRenderer self;
+    SpriteRenderer sprite;
     bool isblink;
     BoxCollider2D col;
     bool isCol;
@@ -19,7 +19,7 @@ public class enemy_2 : MonoBehaviour
     {
         body = gameObject.GetComponent<Rigidbody2D>();
         animator = gameObject.GetComponent<Animator>();
-        self = gameObject.GetComponent<SpriteRenderer>();
+        sprite = gameObject.GetComponent<SpriteRenderer>();
         col = gameObject.GetComponent<BoxCollider2D>();
     }
 
@@ -115,7 +115,7 @@ public class enemy_2 : MonoBehaviour
         }
         // Alpha moves by 0.1 per tick, so a full fade takes about ten ticks of 0.1 s.
         alpha-=0.1f;
-        self.color = new Color(self.color.r,self.color.g,self.color.b,alpha);
+        sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,alpha);
     }
     void add()
     {
@@ -127,7 +127,7 @@ public class enemy_2 : MonoBehaviour
             isblink = false;
         }
         alpha+=0.1f;
-        self.color = new Color(self.color.r,self.color.g,self.color.b,alpha);
+        sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,alpha);
     }
 
     void OnTriggerEnter2D(Collider2D coll)
@@ -144,8 +144,8 @@ public class enemy_2 : MonoBehaviour
             Destroy(gameObject);
             main.self.UpDateScore();
             main.enemyNum-=1;
-            GameObject ghy=Resources.Load<GameObject>("prefeb/die");
-            Instantiate(ghy,transform.position+new Vector3(0,0.15f,0),Quaternion.identity);
+            GameObject die=Resources.Load<GameObject>("prefeb/die");
+            Instantiate(die,transform.position+new Vector3(0,0.15f,0),Quaternion.identity);
             }
         }
     }

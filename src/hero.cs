@@ -12,8 +12,8 @@ public class hero : MonoBehaviour {
 	private string state="idle";
 	private Animator animator;
 	private Vector2 dir ;
-	private Vector2 par2;
-    private PointerEventData test;
+	private Vector2 target;
+    private PointerEventData heldPointer;
 	public static hero self;
 	private GameObject gameover;
 	private GameObject touchpanel;
@@ -25,7 +25,7 @@ public class hero : MonoBehaviour {
 		animator = gameObject.GetComponent<Animator> ();
 		self = this;
 		dir = new Vector2 (0f,0f);
-		par2 = new Vector2 (0f,0f);
+		target = new Vector2 (0f,0f);
 		touchpanel = GameObject.Find ("Canvas").transform.FindChild ("Panel").gameObject;
 		gameover = GameObject.Find ("Canvas").transform.FindChild ("GameOver").gameObject;
 		touchpanel.SetActive (true);
@@ -39,11 +39,11 @@ public class hero : MonoBehaviour {
             
             // The held pointer event is replayed every frame, so dir is recomputed from the
             // current position and the walk keeps aiming at the touch.
-            HitMove(test);
+            HitMove(heldPointer);
 
             // Velocity is only driven while more than 0.1 units from the target; inside that
             // radius the hero stops and the animator switches to idle.
-            if ((par2 - new Vector2(transform.position.x,transform.position.y)).magnitude > 0.1f){
+            if ((target - new Vector2(transform.position.x,transform.position.y)).magnitude > 0.1f){
                 if (skill.Astate == "accelated")
                 {
                     body.velocity = dir * fo * 1.5f;
@@ -86,16 +86,16 @@ public class hero : MonoBehaviour {
 
 	public void HitMove(PointerEventData eventData){
 		if (state == "die") {return;}
-        test = eventData;
+        heldPointer = eventData;
 		Ray ray = Camera.main.ScreenPointToRay (eventData.position);
 		RaycastHit hit;
 		// This is a 3D raycast. A touch counts only if it hits a 3D collider within 100 units;
-		// otherwise dir, state and par2 stay as they were.
+		// otherwise dir, state and target stay as they were.
 		if (Physics.Raycast (ray, out hit, 100f)) {
             dir = new Vector2(hit.point.x - transform.position.x, hit.point.y - transform.position.y);
             dir.Normalize();
             state = "move";
-            par2 = new Vector2(hit.point.x, hit.point.y);
+            target = new Vector2(hit.point.x, hit.point.y);
 		}
 	}
 

@@ -199,7 +199,7 @@ public class shop : MonoBehaviour
                 transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i).GetComponent<Button>().enabled=true;
                 button.GetComponent<Button>().onClick.RemoveAllListeners();//选择性删除事件监听，传参数出过问题
                 button.GetComponent<Button>().onClick.AddListener(delegate(){
-                    setPre(button);//要先用x更新，再gameover获取
+                    setPre(button);//要先用h_id更新，再gameover获取
                 });
             }
         }
@@ -207,14 +207,14 @@ public class shop : MonoBehaviour
     public void buy(GameObject butt)
     {
         // The button name must be "Get" plus the hero id, so "Get3" gives "3".
-        string dd=butt.name.Substring(3);
-        int tcost=int.Parse(gameconfigreader.self.FindData("hero",dd,"cost"));
+        string h_id=butt.name.Substring(3);
+        int tcost=int.Parse(gameconfigreader.self.FindData("hero",h_id,"cost"));
         if(tGold>=tcost)
         {
             tGold-=tcost;
             PlayerPrefs.SetInt("gold",tGold);//存档金币数值只更新此处！
             // A newly bought hero is owned but not selected.
-            PlayerPrefs.SetString("hero"+dd,"off");
+            PlayerPrefs.SetString("hero"+h_id,"off");
             updateHUI();
         }
         else
@@ -230,7 +230,7 @@ public class shop : MonoBehaviour
     /// </summary>
     public void setPre(GameObject butt)
     {
-        string x=butt.name.Substring(3);
+        string h_id=butt.name.Substring(3);
         for(int i=1;i<=8;i++)
         {
             if(PlayerPrefs.GetString("hero"+i)=="on")
@@ -238,8 +238,8 @@ public class shop : MonoBehaviour
                 PlayerPrefs.SetString("hero"+i, "off");
             }
         }
-        PlayerPrefs.SetString("hero"+x,"on");
-        PlayerPrefs.SetString("hero_id",x);
+        PlayerPrefs.SetString("hero"+h_id,"on");
+        PlayerPrefs.SetString("hero_id",h_id);
         updateHUI();
     }
 }

@@ -51,19 +51,19 @@ public class main : MonoBehaviour
 		if (skill.Bstate == "bonus") {
 			score += 2;
 			s += 2;
-			GameObject prefeb = (GameObject)Resources.Load<GameObject> ("prefeb/skill2");
-			GameObject bonus = (GameObject)Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.23f,0f),hero.self.transform.rotation);
+			GameObject prefeb = Resources.Load<GameObject> ("prefeb/skill2");
+			GameObject bonus = Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.23f,0f),hero.self.transform.rotation);
 			bonus.transform.parent = hero.self.transform;
-			GameObject pref1 = (GameObject)Resources.Load<GameObject> ("prefeb/hint２");
-			GameObject h1 = (GameObject)Instantiate (pref1);
+			GameObject pref1 = Resources.Load<GameObject> ("prefeb/hint２");
+			GameObject h1 = Instantiate (pref1);
 			h1.transform.FindChild("TextMeshPro Text").GetComponent<TextMeshProUGUI> ().text = "+ 2";
 			transform.FindChild ("GameObject").GetComponent<AudioSource> ().Play ();
 		}else
 		{
 			score += 1;
 			s +=1;
-			GameObject pref2 = (GameObject)Resources.Load<GameObject> ("prefeb/hint２");
-			GameObject h2 = (GameObject)Instantiate (pref2);
+			GameObject pref2 = Resources.Load<GameObject> ("prefeb/hint２");
+			GameObject h2 = Instantiate (pref2);
 			h2.transform.FindChild("TextMeshPro Text").GetComponent<TextMeshProUGUI> ().text = "+ 1";
 			transform.FindChild ("GameObject").GetComponent<AudioSource> ().Play ();
 		}
@@ -96,7 +96,7 @@ public class main : MonoBehaviour
 				// Ene_list needs at least one prefab.
 				int enemySort = Random.Range (0, Ene_list.Length);
 				Instantiate (Ene_list [enemySort], V3_Random, Quaternion.identity);
-				GameObject born = (GameObject)Resources.Load<GameObject> ("prefeb/born");
+				GameObject born = Resources.Load<GameObject> ("prefeb/born");
 				Instantiate (born, V3_Random, Quaternion.identity);
 				enemyNum++;
             }
@@ -107,7 +107,7 @@ public class main : MonoBehaviour
 				V3_Random = new Vector3 (Random.Range (-9f, 9f), Random.Range (-4.6f, 2.6f), 0);
 				int enemySort = Random.Range (0, Ene_list.Length);
 				Instantiate (Ene_list [enemySort], V3_Random, Quaternion.identity);
-				GameObject born = (GameObject)Resources.Load<GameObject> ("prefeb/born");
+				GameObject born = Resources.Load<GameObject> ("prefeb/born");
 				Instantiate (born, V3_Random, Quaternion.identity);
 				enemyNum++;
             }
@@ -118,7 +118,7 @@ public class main : MonoBehaviour
 				V3_Random = new Vector3 (Random.Range (-9f, 9f), Random.Range (-4.6f, 2.6f), 0);
 				int enemySort = Random.Range (0, Ene_list.Length);
 				Instantiate (Ene_list [enemySort], V3_Random, Quaternion.identity);
-				GameObject born = (GameObject)Resources.Load<GameObject> ("prefeb/born");
+				GameObject born = Resources.Load<GameObject> ("prefeb/born");
 				Instantiate (born, V3_Random, Quaternion.identity);
 				enemyNum++;
             }
@@ -129,7 +129,7 @@ public class main : MonoBehaviour
 				V3_Random = new Vector3 (Random.Range (-9f, 9f), Random.Range (-4.6f, 2.6f), 0);
 				int enemySort = Random.Range (0, Ene_list.Length);
 				Instantiate (Ene_list [enemySort], V3_Random, Quaternion.identity);
-				GameObject born = (GameObject)Resources.Load<GameObject> ("prefeb/born");
+				GameObject born = Resources.Load<GameObject> ("prefeb/born");
 				Instantiate (born, V3_Random, Quaternion.identity);
 				enemyNum++;
 			}
@@ -152,7 +152,7 @@ public class main : MonoBehaviour
         // The prefab name is taken from the "hero" table, row h_id, column "prefeb".
         // gameconfigreader.self must be set before this Start runs.
         string p_name = gameconfigreader.self.FindData("hero",h_id,"prefeb");
-        GameObject prefeb = (GameObject)Resources.Load<GameObject> ("prefeb/"+p_name);
+        GameObject prefeb = Resources.Load<GameObject> ("prefeb/"+p_name);
         Instantiate (prefeb);
     }
 }

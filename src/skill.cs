@@ -101,8 +101,8 @@ public class skill : MonoBehaviour {
         deltaA = cooldT - lastT;
         Invoke("Atimer",lastT);
         Invoke ("Acd",cooldT);
-		GameObject prefeb = (GameObject)Resources.Load<GameObject> ("prefeb/skill1");
-		GameObject skillimage = (GameObject)Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.43f,0f),hero.self.transform.rotation);
+		GameObject prefeb = Resources.Load<GameObject> ("prefeb/skill1");
+		GameObject skillimage = Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.43f,0f),hero.self.transform.rotation);
 		skillimage.transform.parent = hero.self.transform;
 		transform.FindChild ("ButtonAccelated").FindChild ("shadow").gameObject.SetActive (true);
 		Ashade.fillAmount = 1;
@@ -208,9 +208,9 @@ public class skill : MonoBehaviour {
 		transform.FindChild ("ButtonCall").FindChild ("shadow").gameObject.SetActive (true);
 		Cshade.fillAmount = 1;
 		InvokeRepeating ("CDdownC",0f,0.025f);
-		GameObject prefeb = (GameObject)Resources.Load<GameObject> ("prefeb/skill3");
+		GameObject prefeb = Resources.Load<GameObject> ("prefeb/skill3");
 		// The skill image is parented to the hero so it follows, 0.94 units above.
-		GameObject skillimage = (GameObject)Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.94f,0f),hero.self.transform.rotation);
+		GameObject skillimage = Instantiate (prefeb, hero.self.transform.position+new Vector3(0f,0.94f,0f),hero.self.transform.rotation);
 		skillimage.transform.parent = hero.self.transform;
 	}
 

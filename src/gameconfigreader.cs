@@ -49,8 +49,6 @@ public class gameconfigreader
     public string FindData(string tableName, string id, string attribute)
     {
         JsonData table = ConfigDatabase[tableName];
-        string result;
-        result = table[id][attribute].ToString();
-        return result;
+        return table[id][attribute].ToString();
     }
 }

@@ -45,8 +45,7 @@ public class heTittle: MonoBehaviour {
         {
 			 if (Ry1 == Ry)
                 {
-                float con = Random.Range(-4.4f,2.3f);
-				   Ry1 = con;
+				   Ry1 = Random.Range(-4.4f,2.3f);
             }
 
             timer = timer + Time.deltaTime;
@@ -57,8 +56,7 @@ public class heTittle: MonoBehaviour {
         else
         {
             timer = 0;
-			float Ry2 = Random.Range(-4.4f,2.3f);
-			Ry = Ry2;
+			Ry = Random.Range(-4.4f,2.3f);
         }
     }
 }

@@ -25,8 +25,7 @@ public class language : MonoBehaviour
 
     public static string content(string id)
     {
-        string cont = gameconfigreader.self.FindData("content", id, lan);
-        return cont;
+        return gameconfigreader.self.FindData("content", id, lan);
     }
 
     void updateLAn()

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class gameover : MonoBehaviour {
     int hScore;
 	void Start () {
-        transform.FindChild("Score").GetComponent<Text>().text=@language.content(35.ToString())+main.self.score;
+        transform.FindChild("Score").GetComponent<Text>().text=language.content("35")+main.self.score;
         hScore = PlayerPrefs.GetInt("hScore");
         // The best score is replaced when the new score equals or beats it, and the result is
         // saved.
@@ -13,7 +13,7 @@ public class gameover : MonoBehaviour {
             hScore = main.self.score;
             PlayerPrefs.SetInt("hScore", hScore);
         }
-        transform.FindChild("hScore").GetComponent<Text>().text=@language.content(36.ToString())+hScore;
+        transform.FindChild("hScore").GetComponent<Text>().text=language.content("36")+hScore;
     }
 	
 	void Update () {

@@ -75,7 +75,7 @@ public class shop : MonoBehaviour
             {
                 GameObject hint=Resources.Load<GameObject>("prefeb/hint");
                 GameObject gh=Instantiate(hint);
-                gh.transform.FindChild("Text").GetComponent<Text>().text=@language.content(32.ToString());
+                gh.transform.FindChild("Text").GetComponent<Text>().text=language.content("32");
             }
         }
         else
@@ -101,7 +101,7 @@ public class shop : MonoBehaviour
                 {
                     GameObject hint=Resources.Load<GameObject>("prefeb/hint");
                     GameObject gh=Instantiate(hint);
-                    gh.transform.FindChild("Text").GetComponent<Text>().text=@language.content(32.ToString());
+                    gh.transform.FindChild("Text").GetComponent<Text>().text=language.content("32");
                 }
             }
         }
@@ -133,22 +133,22 @@ public class shop : MonoBehaviour
             string sid=PlayerPrefs.GetString("skill"+i);
             if(sid==string.Empty)
             {
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillDesc").GetComponent<Text>().text=@language.content(20.ToString());
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillName").GetComponent<Text>().text=@language.content(20.ToString());
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skilllastT").GetComponent<Text>().text=@language.content(21.ToString())+@language.content(20.ToString())+"s";
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillcdT").GetComponent<Text>().text=@language.content(22.ToString())+@language.content(20.ToString())+"s";
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/Upgrade"+i+"/Text").GetComponent<Text>().text=@language.content(23.ToString());
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillDesc").GetComponent<Text>().text=language.content("20");
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillName").GetComponent<Text>().text=language.content("20");
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skilllastT").GetComponent<Text>().text=language.content("21")+language.content("20")+"s";
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillcdT").GetComponent<Text>().text=language.content("22")+language.content("20")+"s";
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/Upgrade"+i+"/Text").GetComponent<Text>().text=language.content("23");
                 // A slot that was never bought shows the cost of row "1", whatever slot it is.
                 transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/cost").GetComponent<Text>().text=gameconfigreader.self.FindData("skill","1","cost");
             }
             else
             {
                 Debug.Log(sid);
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillName").GetComponent<Text>().text=@language.content(gameconfigreader.self.FindData("skill",sid,"name"))+" LV "+gameconfigreader.self.FindData("skill",sid,"level");
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillDesc").GetComponent<Text>().text=@language.content(gameconfigreader.self.FindData("skill",sid,"desc"));
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skilllastT").GetComponent<Text>().text=@language.content(21.ToString())+gameconfigreader.self.FindData("skill",sid,"lastT")+"s";
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillcdT").GetComponent<Text>().text=@language.content(22.ToString())+gameconfigreader.self.FindData("skill",sid,"cooldT")+"s";
-                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/Upgrade"+i+"/Text").GetComponent<Text>().text=@language.content(24.ToString());
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillName").GetComponent<Text>().text=language.content(gameconfigreader.self.FindData("skill",sid,"name"))+" LV "+gameconfigreader.self.FindData("skill",sid,"level");
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillDesc").GetComponent<Text>().text=language.content(gameconfigreader.self.FindData("skill",sid,"desc"));
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skilllastT").GetComponent<Text>().text=language.content("21")+gameconfigreader.self.FindData("skill",sid,"lastT")+"s";
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/skillcdT").GetComponent<Text>().text=language.content("22")+gameconfigreader.self.FindData("skill",sid,"cooldT")+"s";
+                transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/Upgrade"+i+"/Text").GetComponent<Text>().text=language.content("24");
                 transform.FindChild("Scroll View/Viewport/Content/skill"+i+"/cost").GetComponent<Text>().text=gameconfigreader.self.FindData("skill",sid,"cost");
                 lightup(i.ToString());
             }
@@ -171,12 +171,12 @@ public class shop : MonoBehaviour
         for(int i=1;i<=8;i++)
         {
             string pre=PlayerPrefs.GetString("hero"+i);
-            transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/charaName").GetComponent<Text>().text=@language.content(gameconfigreader.self.FindData("hero",i.ToString(),"name"));
-            transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/charaDesc").GetComponent<Text>().text=@language.content(gameconfigreader.self.FindData("hero",i.ToString(),"desc"));
+            transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/charaName").GetComponent<Text>().text=language.content(gameconfigreader.self.FindData("hero",i.ToString(),"name"));
+            transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/charaDesc").GetComponent<Text>().text=language.content(gameconfigreader.self.FindData("hero",i.ToString(),"desc"));
             if(pre==string.Empty)
             {
                 transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/cost").GetComponent<Text>().text=gameconfigreader.self.FindData("hero",i.ToString(),"cost");
-                transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i+"/Text").GetComponent<Text>().text=@language.content(8.ToString());
+                transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i+"/Text").GetComponent<Text>().text=language.content("8");
                 GameObject button=transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i).gameObject;
                 button.GetComponent<Button>().onClick.RemoveAllListeners();//选择性删除事件监听，传参数出过问题
                 button.GetComponent<Button>().onClick.AddListener(delegate(){
@@ -189,13 +189,13 @@ public class shop : MonoBehaviour
                 // The selected character's button is disabled so it cannot be selected again; the
                 // "off" branch turns it back on.
                 transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i).GetComponent<Button>().enabled=false;
-                transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i+"/Text").GetComponent<Text>().text=@language.content(6.ToString());
+                transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i+"/Text").GetComponent<Text>().text=language.content("6");
             }
             else if(pre=="off")
             {
                 GameObject button=transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i).gameObject;
                 transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/cost").gameObject.SetActive(false);
-                transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i+"/Text").GetComponent<Text>().text=@language.content(7.ToString());
+                transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i+"/Text").GetComponent<Text>().text=language.content("7");
                 transform.FindChild("Scroll View/Viewport/Content/chara"+i+"/Get"+i).GetComponent<Button>().enabled=true;
                 button.GetComponent<Button>().onClick.RemoveAllListeners();//选择性删除事件监听，传参数出过问题
                 button.GetComponent<Button>().onClick.AddListener(delegate(){
@@ -221,7 +221,7 @@ public class shop : MonoBehaviour
         {
             GameObject hint=Resources.Load<GameObject>("prefeb/hint");
             GameObject gh=Instantiate(hint);
-            gh.transform.FindChild("Text").GetComponent<Text>().text=@language.content(32.ToString());
+            gh.transform.FindChild("Text").GetComponent<Text>().text=language.content("32");
         }
     }
     /// <summary>

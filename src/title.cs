@@ -71,7 +71,7 @@ public class title : MonoBehaviour {
         for(int i=1;i<=3;i++)
         {
             // Title lines 1 to 3 use language entries 37 to 39.
-            transform.FindChild("title/TextMeshPro Text"+i).GetComponent<TMPro.TextMeshProUGUI>().text=@language.content((i+36).ToString());
+            transform.FindChild("title/TextMeshPro Text"+i).GetComponent<TMPro.TextMeshProUGUI>().text=language.content((i+36).ToString());
         }
         lanBefore=language.lan;
     }
